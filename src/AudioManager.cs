@@ -1,21 +1,22 @@
 using UnityEngine;
 
-public class Sound : MonoBehaviour
+public class AudioManager : MonoBehaviour
 {
-    public AudioSource BackGroundSound;
+    public AudioSource BackgroundMusic;
     public AudioSource CoinSound;
-    public static Sound instance { set; get; }
+    public AudioSource BallRollingSound;
+    public static AudioManager Instance { set; get; }
 
     private void Awake()
     {
         // Only the background AudioSource is kept across scene loads. This component itself is not
         // kept.
-        DontDestroyOnLoad(BackGroundSound);
+        DontDestroyOnLoad(BackgroundMusic);
     }
     private void Start()
     {
         // Instance is assigned in Start, so it is unset during other objects' Awake.
-        instance = this;
-        instance.BackGroundSound.Play();
+        Instance = this;
+        Instance.BackgroundMusic.Play();
     }
 }
