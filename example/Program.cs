@@ -28,6 +28,8 @@ public static class Program
         menu.LevelAnimator = new GameObject("LevelAnimator").AddComponent<Animator>();
         menu.PackageName = "com.example.ball";
         menu.MoreGameLink = "https://example.com/games";
+        menu.ShopPanel = new GameObject("ShopPanel");
+        menu.ShopPanel.SetActive(false);
         var sounds = new GameObject("Sounds");
         var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
         audio.BackgroundMusic = sounds.AddComponent<AudioSource>();

@@ -8,6 +8,7 @@ public class MainManu : MonoBehaviour
 {
     public Animator LevelAnimator;
     public Text LevelText;
+    public GameObject ShopPanel;
     [Space]
     [Header("Basic Info")]
     public string PackageName;
@@ -36,7 +37,7 @@ public class MainManu : MonoBehaviour
 
     public void LeaderboardButton()
     {   
-         
+        Social.ShowLeaderboardUI();
     }
 
     public void MoreGamesButton()
@@ -51,11 +52,11 @@ public class MainManu : MonoBehaviour
 
     public void OpenShop()
     {   
-        
+        ShopPanel.SetActive(true);
     }
     public void ExitShop()
     {
-        
+        ShopPanel.SetActive(false);
     }
     public void ExitGame()
     {

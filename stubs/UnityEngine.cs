@@ -252,6 +252,12 @@ public static class Application
     public static void Quit() => Engine.Quit = true;
 }
 
+// The platform's sign-in and leaderboard service, not rebuilt.
+public static class Social
+{
+    public static void ShowLeaderboardUI() => Console.WriteLine("leaderboard shown");
+}
+
 public class HeaderAttribute : Attribute
 {
     public HeaderAttribute(string header) { }

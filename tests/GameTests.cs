@@ -28,4 +28,17 @@ public class GameTests
         Assert.StartsWith("scene 0 | texts: Level 1 |", lines[2]);
         Assert.StartsWith("scene 1 | texts: 7, Level 1 | panels:  | ball (0.00, 0.00, 0.00) | sounds: music 1", lines[3]);
     }
+
+    [Fact]
+    public void MenuButtonsAndPlayPastTheLastLevel()
+    {
+        var lines = Play("click MoreGamesButton, click RateUs, click LeaderboardButton, click OpenShop, click ExitShop, click PlayBUtton, wait 50, click ExitGame, wait 1", 3);
+        Assert.Equal("open https://example.com/games", lines[0]);
+        Assert.Equal("open https://play.google.com/store/apps/details?id=com.example.ball", lines[2]);
+        Assert.Equal("leaderboard shown", lines[4]);
+        Assert.Contains("ShopPanel", lines[6]);
+        Assert.Contains("panels:  |", lines[7]);
+        Assert.Contains("couldn't be loaded", lines[^3]);
+        Assert.StartsWith("scene 0 | texts: Level 3", lines[^1]);
+    }
 }
