@@ -40,6 +40,7 @@ public class UIManager : MonoBehaviour
     public void RestartGame()
     {
         GameManager.isGameStart = false;
+        Time.timeScale = 1f;
 
         AudioManager.Instance.BackgroundMusic.volume = 1;
         AudioManager.Instance.BackgroundMusic.Play();
