@@ -1,5 +1,3 @@
-// The start, doing the engine's part: it builds the scenes, then reads "click Method" (a UI button)
-// and "wait N" (N frames).
 using System.Linq;
 using TMPro;
 using UnityEngine;

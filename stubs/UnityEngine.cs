@@ -106,7 +106,7 @@ public class Object
 public class GameObject : Object
 {
     public string name;
-    public string tag = "Untagged";
+    public string tag;
     internal bool active = true, kept;
     internal List<Component> components = new();
     public Transform transform { get; } = new();

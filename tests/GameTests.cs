@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Each test plays the example: typed commands in, printed lines and saved values out.
 public class GameTests
 {
     // Level 1 loads at the end of the 41st frame after Play.
