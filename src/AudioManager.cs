@@ -9,9 +9,14 @@ public class AudioManager : MonoBehaviour
 
     private void Awake()
     {
-        // Only the background AudioSource is kept across scene loads. This component itself is not
-        // kept.
+        // A menu loaded again finds Instance set and removes its copy.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(BackgroundMusic);
+        DontDestroyOnLoad(this);
     }
     private void Start()
     {

@@ -71,7 +71,7 @@ public static class Engine
         scenes[index]();
         var made = Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.gameObject.kept).ToList();
         foreach (var b in made) Send(b, "Awake");
-        foreach (var b in made) Send(b, "Start");
+        foreach (var b in made.Where(b => Objects.Contains(b.gameObject))) Send(b, "Start");
     }
 
     static void Broadcast(string message)

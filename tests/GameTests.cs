@@ -10,6 +10,7 @@ public class GameTests
     static string[] Play(string commands, int level = 1, int coins = 0)
     {
         File.Delete("PlayerPrefs.txt");
+        AudioManager.Instance = null;
         if (level > 1) PlayerPrefs.SetInt("Level", level);
         PlayerPrefs.SetInt("Coin", coins);
         var output = new StringWriter();
@@ -93,6 +94,7 @@ public class GameTests
         var lines = Play(InLevel + "click LeftButtonDown, wait 150, click OnPauseButton, click RestartGame, wait 1, click UpButtonDown, wait 5, click OnPauseButton, click HomeButton", coins: 4);
         Assert.StartsWith("scene 1 | texts: 4, Level 1 | panels:  | ball (0.00, 0.00, 0.40) | sounds: music 1,", lines[^3]);
         Assert.StartsWith("scene 0", lines[^1]);
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.GetComponent<AudioSource>() == s);
         Assert.Equal(1, Time.timeScale);
     }
 }
