@@ -33,7 +33,7 @@ public class UIManager : MonoBehaviour
     {
         // The label shows the build index, which matches the saved level number only while levels
         // sit at their own index.
-        LevelText.SetText("Level " + SceneManager.GetActiveScene().buildIndex.ToString());
+        LevelText.SetText("Level " + SceneManager.GetActiveScene().buildIndex);
          
     }
 
